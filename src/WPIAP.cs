@@ -15,8 +15,7 @@ namespace Luminary
 
 		public WPIAP()
 		{
-			var obj = UnityEngine.Object.FindObjectOfType(typeof(IAPShim));
-			shim = obj as IAPShim;
+			shim = UnityEngine.Object.FindObjectOfType(typeof(IAPShim)) as IAPShim;
 
 			if(shim != null)
 			{
